@@ -1,0 +1,299 @@
+using System;
+using UnityEngine;
+using UnityEngine.Tilemaps;
+using UnityEngine.UI;
+
+public class LevelGenerator : MonoBehaviour
+{
+
+    [SerializeField] private Button SaveButton;
+    [SerializeField] private CameraControl cameraControl;
+    GameObject Player;
+    [SerializeField] GameObject PlayerPrefab;
+
+    [Header("Tiles")]
+    [SerializeField] Tile FloorTile;
+    [SerializeField] Tile WallTile;
+    [SerializeField] Tilemap FloorTiles;
+    [SerializeField] Tilemap WallsTiles;
+
+    Vector2 LevelSize = Vector2.zero;
+
+    Vector2 MinimalRoomSize = new Vector2(5, 5);
+    Vector2 MaximalRoomSize = new Vector2(13, 13);
+    const int SurroundingSize = 1;
+
+    //StringInput
+    int LevelSizeX = 1;
+    int LevelSizeY = 1;
+    int NumberOfRooms;
+
+    public string[] saveData;
+    public void Generate()
+    {
+        FloorTiles.ClearAllTiles();
+        WallsTiles.ClearAllTiles();
+        LevelSize = new Vector2(LevelSizeX, LevelSizeY);
+        // The grid is indexed [row, column] with row 0 at the bottom; it is flipped when written
+        // to saveData.
+        char[,] charTiles = new char[LevelSizeY, LevelSizeX];
+        for (int i = 0; i < LevelSizeY; i++)
+        {
+            for (int j = 0; j < LevelSizeX; j++)
+            {
+                charTiles[i, j] = '0';
+            }
+        }
+
+        for (int i = 0; i < LevelSize.x; i++)
+        {
+            for (int j = 0; j < LevelSize.y; j++)
+            {
+                FloorTiles.SetTile(new Vector3Int(i, j), FloorTile);
+            }
+        }
+        // Walls the column at x = width, from y = -1 to height, including both corners.
+        for (int i = Convert.ToInt32(LevelSize.x); i < LevelSize.x + 1; i++)
+        {
+            for (int j = -1; j < LevelSize.y + 1; j++)
+            {
+                WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
+            }
+        }
+        // Walls the column at x = -1 over the same y range, closing the left side.
+        for (int i = -1; i > -2; i--)
+        {
+            for (int j = -1; j < LevelSize.y + 1; j++)
+            {
+                WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
+            }
+        }
+        // Fills the top row y = height and bottom row y = -1 between the side walls.
+        for (int i = 0; i < LevelSize.x; i++)
+        {
+            for (int j = Convert.ToInt32(LevelSize.y); j < LevelSize.y + 1; j++)
+            {
+                WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
+            }
+            for (int j = -1; j > -2; j--)
+            {
+                WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
+            }
+        }
+        if (NumberOfRooms > 0)
+        {
+            int MaxRoomWidth = Convert.ToInt32(MaximalRoomSize.x);
+            int MaxRoomHeight = Convert.ToInt32(MaximalRoomSize.y);
+            bool higherLevel = true;
+            int LRoomRow = 0;
+            while (higherLevel)
+            {
+                // Shrinks the room width by 2 until at least one room fits across (width - 1)
+                // tiles. Odd sizes keep a centred doorway; if even 5 does not fit, no rooms are
+                // placed.
+                if ((LRoomRow = (LevelSizeX - 1) / MaxRoomWidth) >= 1) higherLevel = false;
+                else
+                {
+                    if (MaxRoomWidth > MinimalRoomSize.x) MaxRoomWidth -= 2;
+                    else return;
+                }
+            }
+            int iRoomRow = 0;
+            int jRoomRow = NumberOfRooms;
+            higherLevel = true;
+            while (higherLevel)
+            {
+                // Counts full rows of LRoomRow rooms, stacking each row MaxRoomHeight + 1 high. If
+                // the rooms will not fit, it retries with rooms 2 shorter and returns once 5 is
+                // exceeded.
+                if (jRoomRow - LRoomRow < 0 && ((iRoomRow + 1) * MaxRoomHeight + iRoomRow + 1) <= LevelSizeY) higherLevel = false;
+                else if (jRoomRow - LRoomRow == 0) higherLevel = false;
+                else
+                {
+                    iRoomRow += 1;
+                    // With height 30 and room height 13, two rows need 2*13 + 2 = 28 <= 30.
+                    if ((iRoomRow) * MaxRoomHeight + (iRoomRow) <= LevelSizeY) jRoomRow -= LRoomRow;
+                    else if (MaxRoomHeight > MinimalRoomSize.y)
+                    {
+                        iRoomRow = 0;
+                        jRoomRow = NumberOfRooms;
+                        MaxRoomHeight -= 2;
+                    }
+                    else return;
+                }
+            }
+            higherLevel = true;
+            int offsetldX = 0;
+            int changeldX = 1;
+            int spacingldX = 0;
+            int spacingLyR = 1;
+            int mltLlx_pm = 1;
+            // Rows alternate sides: odd rows build from x = 0 rightwards, even rows mirror from x
+            // = width - 1 leftwards.
+            for (int i = 0; i < iRoomRow; i++)
+            {
+                if (higherLevel)
+                {
+                    offsetldX = 1;
+                    changeldX = -1;
+                    spacingldX = -1;
+                    spacingLyR = -1;
+                    mltLlx_pm = 1;
+                    higherLevel = false;
+                }
+                else
+                {
+                    offsetldX = 0;
+                    changeldX = 1;
+                    spacingldX = 0;
+                    spacingLyR = 1;
+                    mltLlx_pm = 1;
+                    higherLevel = true;
+                }
+                for (int k = 0; k < LRoomRow; k++)
+                {
+                    for (int j = 0; j < MaxRoomHeight; j++)
+                    {
+                        for (int h = 0; h < MaxRoomWidth; h++)
+                        {
+                            // Skips the middle tile of the top edge, leaving the doorway; e.g.
+                            // width 13 leaves h = 6 open.
+                            if (h != MaxRoomWidth / 2 || j != MaxRoomHeight - 1)
+                            {
+                                if (h == 0 || h == MaxRoomWidth - 1 || j == 0 || j == MaxRoomHeight - 1)
+                                {
+                                    WallsTiles.SetTile(new Vector3Int(LevelSizeX * offsetldX + h * changeldX + spacingldX + k * spacingLyR * MaxRoomWidth * mltLlx_pm, j + i * (MaxRoomHeight + 1)), WallTile);
+                                    // The grid and the tilemap must get the same coordinate, or
+                                    // saved files will differ from what is shown.
+                                    charTiles[j + i * (MaxRoomHeight + 1), LevelSizeX * offsetldX + h * changeldX + spacingldX + k * spacingLyR * MaxRoomWidth * mltLlx_pm] = '1';
+                                }
+                            }
+
+                        }
+                    }
+                }
+            }
+            // The leftover rooms continue the alternation, taking the side after the last full
+            // row.
+            if (higherLevel)
+            {
+                offsetldX = 1;
+                changeldX = -1;
+                spacingldX = -1;
+                spacingLyR = -1;
+                mltLlx_pm = 1;
+            }
+            else
+            {
+                offsetldX = 0;
+                changeldX = 1;
+                spacingldX = 0;
+                spacingLyR = 1;
+                mltLlx_pm = 1;
+            }
+            // Places the jRoomRow leftover rooms in one row above the full rows.
+            for (int i = 0; i < jRoomRow; i++)
+            {
+                for (int j = 0; j < MaxRoomHeight; j++)
+                {
+                    for (int k = 0; k < MaxRoomWidth; k++)
+                    {
+                        if (k != MaxRoomWidth / 2 || j != MaxRoomHeight - 1)
+                        {
+                            if (k == 0 || k == MaxRoomWidth - 1 || j == 0 || j == MaxRoomHeight - 1)
+                            {
+                                WallsTiles.SetTile(new Vector3Int(LevelSizeX * offsetldX + k * changeldX + spacingldX + i * spacingLyR * MaxRoomWidth * mltLlx_pm, j + iRoomRow * (MaxRoomHeight + 1)), WallTile);
+                                charTiles[j + iRoomRow * (MaxRoomHeight + 1), LevelSizeX * offsetldX + k * changeldX + spacingldX + i * spacingLyR * MaxRoomWidth * mltLlx_pm] = '1';
+                            }
+                        }
+
+                    }
+                }
+            }
+        }
+        saveData = new string[LevelSizeY];
+        for (int i = 0; i < LevelSizeY; i++)
+        {
+            string data = "";
+            for (int j = 0; j < LevelSizeX; j++)
+            {
+                data += charTiles[i, j].ToString();
+            }
+            // Rows are stored top first, so line 0 of the file is the highest row.
+            saveData[(LevelSizeY) - i - 1] = data;
+        }
+        cameraControl.SetCamera(LevelSizeX, LevelSizeY);
+        SaveButton.interactable = true;
+    }
+
+    public void LoadLevel(string[] lines)
+    {
+        // Map width comes from the first line only, and lines are expected to be equal length.
+        Vector2 MapSize = new Vector2(lines[0].Length, lines.Length);
+        saveData = lines;
+        FloorTiles.ClearAllTiles();
+        WallsTiles.ClearAllTiles();
+        // Line i goes to y = lines.Length - i - 1, undoing the flip done at save time.
+        for (int i = lines.Length - 1; i >= 0; i--)
+        {
+            char[] chars = lines[i].ToCharArray();
+            for (int j = 0; j < chars.Length; j++)
+            {
+                // Characters other than '0' and '1' leave the cell empty.
+                if (chars[j] == '0') FloorTiles.SetTile(new Vector3Int(j, lines.Length - i - 1), FloorTile);
+                else if (chars[j] == '1') WallsTiles.SetTile(new Vector3Int(j, lines.Length - i - 1), WallTile);
+            }
+        }
+        for (int i = Convert.ToInt32(MapSize.x); i < MapSize.x + 1; i++)
+        {
+            for (int j = -1; j < MapSize.y + 1; j++)
+            {
+                WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
+            }
+        }
+        for (int i = -1; i > -2; i--)
+        {
+            for (int j = -1; j < MapSize.y + 1; j++)
+            {
+                WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
+            }
+        }
+        for (int i = 0; i < MapSize.x; i++)
+        {
+            for (int j = Convert.ToInt32(MapSize.y); j < MapSize.y + 1; j++)
+            {
+                WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
+            }
+            for (int j = -1; j > -2; j--)
+            {
+                WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
+            }
+        }
+        cameraControl.SetCamera(Convert.ToInt32(MapSize.x), Convert.ToInt32(MapSize.y));
+        SaveButton.interactable = true;
+    }
+
+    public void LevelSizeX_ValueChange(string value)
+    {
+        // Empty and "0" leave the previous value, so width, height and room count never become 0
+        // here.
+        if (value != "" && value != "0")
+        {
+            LevelSizeX = Convert.ToInt32(value);
+        }
+    }
+    public void LevelSizeY_ValueChange(string value)
+    {
+        if (value != "" && value != "0")
+        {
+            LevelSizeY = Convert.ToInt32(value);
+        }
+    }
+    public void NumberOfRooms_ValueChange(string value)
+    {
+        if (value != "" && value != "0")
+        {
+            NumberOfRooms = Convert.ToInt32(value);
+        }
+    }
+}
