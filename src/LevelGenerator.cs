@@ -107,7 +107,7 @@ public class LevelGenerator : MonoBehaviour
                 // the rooms will not fit, it retries with rooms 2 shorter and returns once 5 is
                 // exceeded.
                 if (jRoomRow - LRoomRow < 0 && ((iRoomRow + 1) * MaxRoomHeight + iRoomRow + 1) <= LevelSizeY) higherLevel = false;
-                else if (jRoomRow - LRoomRow == 0) higherLevel = false;
+                else if (jRoomRow - LRoomRow == 0 && ((iRoomRow + 1) * MaxRoomHeight + iRoomRow + 1) <= LevelSizeY) higherLevel = false;
                 else
                 {
                     iRoomRow += 1;

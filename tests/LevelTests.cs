@@ -57,6 +57,16 @@ public class LevelTests
         Assert.True(program.saveButton.interactable);
     }
 
+    [Fact]
+    public void GenerateShrinksRoomsThatExactlyFillARowToFitTheHeight()
+    {
+        string[] saveData = Generate("20", "10", "1").levelGenerator.saveData;
+        Assert.Equal(10, saveData.Length);
+        Assert.All(saveData, row => Assert.Equal(20, row.Length));
+        // One 13 by 9 room: its wall is 40 tiles less its doorway.
+        Assert.Equal(39, Walls(saveData));
+    }
+
     [Theory]
     [InlineData("10", "30", 5f, 15f, 30f)]
     [InlineData("40", "10", 20f, 5f, 20f)]
