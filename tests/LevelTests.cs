@@ -4,7 +4,7 @@ using Xunit;
 
 public class LevelTests
 {
-    private static Program Generate(string x, string y, string rooms)
+    internal static Program Generate(string x, string y, string rooms)
     {
         Program program = new Program();
         program.Run("x " + x);

@@ -13,16 +13,6 @@ public class SaveLoadTests : IDisposable
         Directory.Delete(folder, true);
     }
 
-    private static Program Generate()
-    {
-        Program program = new Program();
-        program.Run("x 30");
-        program.Run("y 20");
-        program.Run("rooms 2");
-        program.Run("generate");
-        return program;
-    }
-
     private static string Click(Program program, string button, string dialogAnswer)
     {
         StringWriter output = new StringWriter();
@@ -35,7 +25,7 @@ public class SaveLoadTests : IDisposable
     [Fact]
     public void SaveWritesTheRowsWithADefaultExtension()
     {
-        Program program = Generate();
+        Program program = LevelTests.Generate("30", "20", "2");
         Click(program, "save", Path.Combine(folder, "level"));
         string[] saveData = program.levelGenerator.saveData;
         Assert.Equal(string.Join(Environment.NewLine, saveData), File.ReadAllText(Path.Combine(folder, "level.txt")));
@@ -66,7 +56,7 @@ public class SaveLoadTests : IDisposable
     [Fact]
     public void CancellingLoadKeepsTheMap()
     {
-        Program program = Generate();
+        Program program = LevelTests.Generate("30", "20", "2");
         string[] saveData = program.levelGenerator.saveData;
         string screen = program.Screen();
         Assert.Contains("Canceled", Click(program, "load", ""));
