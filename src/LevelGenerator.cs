@@ -95,7 +95,7 @@ public class LevelGenerator : MonoBehaviour
                 else
                 {
                     if (MaxRoomWidth > MinimalRoomSize.x) MaxRoomWidth -= 2;
-                    else return;
+                    else goto SaveLevel;
                 }
             }
             int iRoomRow = 0;
@@ -104,8 +104,8 @@ public class LevelGenerator : MonoBehaviour
             while (higherLevel)
             {
                 // Counts full rows of LRoomRow rooms, stacking each row MaxRoomHeight + 1 high. If
-                // the rooms will not fit, it retries with rooms 2 shorter and returns once 5 is
-                // exceeded.
+                // the rooms will not fit, it retries with rooms 2 shorter and places no rooms once
+                // 5 is exceeded.
                 if (jRoomRow - LRoomRow < 0 && ((iRoomRow + 1) * MaxRoomHeight + iRoomRow + 1) <= LevelSizeY) higherLevel = false;
                 else if (jRoomRow - LRoomRow == 0 && ((iRoomRow + 1) * MaxRoomHeight + iRoomRow + 1) <= LevelSizeY) higherLevel = false;
                 else
@@ -119,7 +119,7 @@ public class LevelGenerator : MonoBehaviour
                         jRoomRow = NumberOfRooms;
                         MaxRoomHeight -= 2;
                     }
-                    else return;
+                    else goto SaveLevel;
                 }
             }
             higherLevel = true;
@@ -211,6 +211,8 @@ public class LevelGenerator : MonoBehaviour
                 }
             }
         }
+        // Reached also when no room fits, so the walled map shown is still saved and framed.
+        SaveLevel:
         saveData = new string[LevelSizeY];
         for (int i = 0; i < LevelSizeY; i++)
         {
@@ -229,7 +231,7 @@ public class LevelGenerator : MonoBehaviour
     public void LoadLevel(string[] lines)
     {
         // Map width comes from the first line only, and lines are expected to be equal length.
-        Vector2 MapSize = new Vector2(lines[0].Length, lines.Length);
+        Vector2 MapSize = new Vector2(lines.Length > 0 ? lines[0].Length : 0, lines.Length);
         saveData = lines;
         FloorTiles.ClearAllTiles();
         WallsTiles.ClearAllTiles();

@@ -55,6 +55,11 @@ public class LevelTests
         Assert.Equal('1', saveData[29 - 12][32]);
         Assert.Equal('0', saveData[29 - 12][33]);
         Assert.True(program.saveButton.interactable);
+        // Too narrow for any room: the walled map shown is still kept and framed.
+        program.Run("x 5");
+        program.Run("generate");
+        Assert.All(program.levelGenerator.saveData, row => Assert.Equal("00000", row));
+        Assert.Equal(new Vector3(2.5f, 15f, -10f), program.mainCamera.transform.position);
     }
 
     [Fact]
