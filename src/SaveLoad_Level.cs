@@ -20,9 +20,8 @@ public class SaveLoad_Level : MonoBehaviour
         // Takes the grid before the dialog opens, so a later generate during the dialog does not
         // change what is written.
         string[] LevelData = levelGenerator.saveData;
-        FileBrowser.ShowSaveDialog((onSuccess) =>
+        FileBrowser.ShowSaveDialog((path) =>
         {
-            var path = onSuccess;
             byte[] newLine = Encoding.ASCII.GetBytes(Environment.NewLine);
             using (FileStream fileWriter = File.Create(path, 1024, FileOptions.WriteThrough))
             {
