@@ -84,73 +84,73 @@ public class LevelGenerator : MonoBehaviour
         {
             int MaxRoomWidth = Convert.ToInt32(MaximalRoomSize.x);
             int MaxRoomHeight = Convert.ToInt32(MaximalRoomSize.y);
-            bool higherLevel = true;
-            int LRoomRow = 0;
-            while (higherLevel)
+            bool searching = true;
+            int RoomsPerRow = 0;
+            while (searching)
             {
                 // Shrinks the room width by 2 until at least one room fits across (width - 1)
                 // tiles. Odd sizes keep a centred doorway; if even 5 does not fit, no rooms are
                 // placed.
-                if ((LRoomRow = (LevelSizeX - 1) / MaxRoomWidth) >= 1) higherLevel = false;
+                if ((RoomsPerRow = (LevelSizeX - 1) / MaxRoomWidth) >= 1) searching = false;
                 else
                 {
                     if (MaxRoomWidth > MinimalRoomSize.x) MaxRoomWidth -= 2;
                     else goto SaveLevel;
                 }
             }
-            int iRoomRow = 0;
-            int jRoomRow = NumberOfRooms;
-            higherLevel = true;
-            while (higherLevel)
+            int FullRows = 0;
+            int RoomsLeft = NumberOfRooms;
+            searching = true;
+            while (searching)
             {
-                // Counts full rows of LRoomRow rooms, stacking each row MaxRoomHeight + 1 high. If
-                // the rooms will not fit, it retries with rooms 2 shorter and places no rooms once
-                // 5 is exceeded.
-                if (jRoomRow - LRoomRow < 0 && ((iRoomRow + 1) * MaxRoomHeight + iRoomRow + 1) <= LevelSizeY) higherLevel = false;
-                else if (jRoomRow - LRoomRow == 0 && ((iRoomRow + 1) * MaxRoomHeight + iRoomRow + 1) <= LevelSizeY) higherLevel = false;
+                // Counts full rows of RoomsPerRow rooms, stacking each row MaxRoomHeight + 1 high.
+                // If the rooms will not fit, it retries with rooms 2 shorter and places no rooms
+                // once 5 is exceeded.
+                if (RoomsLeft - RoomsPerRow < 0 && ((FullRows + 1) * MaxRoomHeight + FullRows + 1) <= LevelSizeY) searching = false;
+                else if (RoomsLeft - RoomsPerRow == 0 && ((FullRows + 1) * MaxRoomHeight + FullRows + 1) <= LevelSizeY) searching = false;
                 else
                 {
-                    iRoomRow += 1;
+                    FullRows += 1;
                     // With height 30 and room height 13, two rows need 2*13 + 2 = 28 <= 30.
-                    if ((iRoomRow) * MaxRoomHeight + (iRoomRow) <= LevelSizeY) jRoomRow -= LRoomRow;
+                    if ((FullRows) * MaxRoomHeight + (FullRows) <= LevelSizeY) RoomsLeft -= RoomsPerRow;
                     else if (MaxRoomHeight > MinimalRoomSize.y)
                     {
-                        iRoomRow = 0;
-                        jRoomRow = NumberOfRooms;
+                        FullRows = 0;
+                        RoomsLeft = NumberOfRooms;
                         MaxRoomHeight -= 2;
                     }
                     else goto SaveLevel;
                 }
             }
-            higherLevel = true;
-            int offsetldX = 0;
-            int changeldX = 1;
-            int spacingldX = 0;
-            int spacingLyR = 1;
+            bool mirrorRow = true;
+            int fromRight = 0;
+            int stepX = 1;
+            int shiftX = 0;
+            int roomStepX = 1;
             int mltLlx_pm = 1;
             // Rows alternate sides: odd rows build from x = 0 rightwards, even rows mirror from x
             // = width - 1 leftwards.
-            for (int i = 0; i < iRoomRow; i++)
+            for (int i = 0; i < FullRows; i++)
             {
-                if (higherLevel)
+                if (mirrorRow)
                 {
-                    offsetldX = 1;
-                    changeldX = -1;
-                    spacingldX = -1;
-                    spacingLyR = -1;
+                    fromRight = 1;
+                    stepX = -1;
+                    shiftX = -1;
+                    roomStepX = -1;
                     mltLlx_pm = 1;
-                    higherLevel = false;
+                    mirrorRow = false;
                 }
                 else
                 {
-                    offsetldX = 0;
-                    changeldX = 1;
-                    spacingldX = 0;
-                    spacingLyR = 1;
+                    fromRight = 0;
+                    stepX = 1;
+                    shiftX = 0;
+                    roomStepX = 1;
                     mltLlx_pm = 1;
-                    higherLevel = true;
+                    mirrorRow = true;
                 }
-                for (int k = 0; k < LRoomRow; k++)
+                for (int k = 0; k < RoomsPerRow; k++)
                 {
                     for (int j = 0; j < MaxRoomHeight; j++)
                     {
@@ -162,10 +162,10 @@ public class LevelGenerator : MonoBehaviour
                             {
                                 if (h == 0 || h == MaxRoomWidth - 1 || j == 0 || j == MaxRoomHeight - 1)
                                 {
-                                    WallsTiles.SetTile(new Vector3Int(LevelSizeX * offsetldX + h * changeldX + spacingldX + k * spacingLyR * MaxRoomWidth * mltLlx_pm, j + i * (MaxRoomHeight + 1)), WallTile);
+                                    WallsTiles.SetTile(new Vector3Int(LevelSizeX * fromRight + h * stepX + shiftX + k * roomStepX * MaxRoomWidth * mltLlx_pm, j + i * (MaxRoomHeight + 1)), WallTile);
                                     // The grid and the tilemap must get the same coordinate, or
                                     // saved files will differ from what is shown.
-                                    charTiles[j + i * (MaxRoomHeight + 1), LevelSizeX * offsetldX + h * changeldX + spacingldX + k * spacingLyR * MaxRoomWidth * mltLlx_pm] = '1';
+                                    charTiles[j + i * (MaxRoomHeight + 1), LevelSizeX * fromRight + h * stepX + shiftX + k * roomStepX * MaxRoomWidth * mltLlx_pm] = '1';
                                 }
                             }
 
@@ -175,24 +175,24 @@ public class LevelGenerator : MonoBehaviour
             }
             // The leftover rooms continue the alternation, taking the side after the last full
             // row.
-            if (higherLevel)
+            if (mirrorRow)
             {
-                offsetldX = 1;
-                changeldX = -1;
-                spacingldX = -1;
-                spacingLyR = -1;
+                fromRight = 1;
+                stepX = -1;
+                shiftX = -1;
+                roomStepX = -1;
                 mltLlx_pm = 1;
             }
             else
             {
-                offsetldX = 0;
-                changeldX = 1;
-                spacingldX = 0;
-                spacingLyR = 1;
+                fromRight = 0;
+                stepX = 1;
+                shiftX = 0;
+                roomStepX = 1;
                 mltLlx_pm = 1;
             }
-            // Places the jRoomRow leftover rooms in one row above the full rows.
-            for (int i = 0; i < jRoomRow; i++)
+            // Places the RoomsLeft leftover rooms in one row above the full rows.
+            for (int i = 0; i < RoomsLeft; i++)
             {
                 for (int j = 0; j < MaxRoomHeight; j++)
                 {
@@ -202,8 +202,8 @@ public class LevelGenerator : MonoBehaviour
                         {
                             if (k == 0 || k == MaxRoomWidth - 1 || j == 0 || j == MaxRoomHeight - 1)
                             {
-                                WallsTiles.SetTile(new Vector3Int(LevelSizeX * offsetldX + k * changeldX + spacingldX + i * spacingLyR * MaxRoomWidth * mltLlx_pm, j + iRoomRow * (MaxRoomHeight + 1)), WallTile);
-                                charTiles[j + iRoomRow * (MaxRoomHeight + 1), LevelSizeX * offsetldX + k * changeldX + spacingldX + i * spacingLyR * MaxRoomWidth * mltLlx_pm] = '1';
+                                WallsTiles.SetTile(new Vector3Int(LevelSizeX * fromRight + k * stepX + shiftX + i * roomStepX * MaxRoomWidth * mltLlx_pm, j + FullRows * (MaxRoomHeight + 1)), WallTile);
+                                charTiles[j + FullRows * (MaxRoomHeight + 1), LevelSizeX * fromRight + k * stepX + shiftX + i * roomStepX * MaxRoomWidth * mltLlx_pm] = '1';
                             }
                         }
 
