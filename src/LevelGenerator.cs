@@ -112,7 +112,7 @@ public class LevelGenerator : MonoBehaviour
                 {
                     FullRows += 1;
                     // With height 30 and room height 13, two rows need 2*13 + 2 = 28 <= 30.
-                    if ((FullRows) * MaxRoomHeight + (FullRows) <= LevelSizeY) RoomsLeft -= RoomsPerRow;
+                    if (FullRows * MaxRoomHeight + FullRows <= LevelSizeY) RoomsLeft -= RoomsPerRow;
                     else if (MaxRoomHeight > MinimalRoomSize.y)
                     {
                         FullRows = 0;
@@ -127,7 +127,6 @@ public class LevelGenerator : MonoBehaviour
             int stepX = 1;
             int shiftX = 0;
             int roomStepX = 1;
-            int mltLlx_pm = 1;
             // Rows alternate sides: odd rows build from x = 0 rightwards, even rows mirror from x
             // = width - 1 leftwards.
             for (int i = 0; i < FullRows; i++)
@@ -138,7 +137,6 @@ public class LevelGenerator : MonoBehaviour
                     stepX = -1;
                     shiftX = -1;
                     roomStepX = -1;
-                    mltLlx_pm = 1;
                     mirrorRow = false;
                 }
                 else
@@ -147,7 +145,6 @@ public class LevelGenerator : MonoBehaviour
                     stepX = 1;
                     shiftX = 0;
                     roomStepX = 1;
-                    mltLlx_pm = 1;
                     mirrorRow = true;
                 }
                 for (int k = 0; k < RoomsPerRow; k++)
@@ -162,10 +159,10 @@ public class LevelGenerator : MonoBehaviour
                             {
                                 if (h == 0 || h == MaxRoomWidth - 1 || j == 0 || j == MaxRoomHeight - 1)
                                 {
-                                    WallsTiles.SetTile(new Vector3Int(LevelSizeX * fromRight + h * stepX + shiftX + k * roomStepX * MaxRoomWidth * mltLlx_pm, j + i * (MaxRoomHeight + 1)), WallTile);
+                                    WallsTiles.SetTile(new Vector3Int(LevelSizeX * fromRight + h * stepX + shiftX + k * roomStepX * MaxRoomWidth, j + i * (MaxRoomHeight + 1)), WallTile);
                                     // The grid and the tilemap must get the same coordinate, or
                                     // saved files will differ from what is shown.
-                                    charTiles[j + i * (MaxRoomHeight + 1), LevelSizeX * fromRight + h * stepX + shiftX + k * roomStepX * MaxRoomWidth * mltLlx_pm] = '1';
+                                    charTiles[j + i * (MaxRoomHeight + 1), LevelSizeX * fromRight + h * stepX + shiftX + k * roomStepX * MaxRoomWidth] = '1';
                                 }
                             }
 
@@ -181,7 +178,6 @@ public class LevelGenerator : MonoBehaviour
                 stepX = -1;
                 shiftX = -1;
                 roomStepX = -1;
-                mltLlx_pm = 1;
             }
             else
             {
@@ -189,7 +185,6 @@ public class LevelGenerator : MonoBehaviour
                 stepX = 1;
                 shiftX = 0;
                 roomStepX = 1;
-                mltLlx_pm = 1;
             }
             // Places the RoomsLeft leftover rooms in one row above the full rows.
             for (int i = 0; i < RoomsLeft; i++)
@@ -202,8 +197,8 @@ public class LevelGenerator : MonoBehaviour
                         {
                             if (k == 0 || k == MaxRoomWidth - 1 || j == 0 || j == MaxRoomHeight - 1)
                             {
-                                WallsTiles.SetTile(new Vector3Int(LevelSizeX * fromRight + k * stepX + shiftX + i * roomStepX * MaxRoomWidth * mltLlx_pm, j + FullRows * (MaxRoomHeight + 1)), WallTile);
-                                charTiles[j + FullRows * (MaxRoomHeight + 1), LevelSizeX * fromRight + k * stepX + shiftX + i * roomStepX * MaxRoomWidth * mltLlx_pm] = '1';
+                                WallsTiles.SetTile(new Vector3Int(LevelSizeX * fromRight + k * stepX + shiftX + i * roomStepX * MaxRoomWidth, j + FullRows * (MaxRoomHeight + 1)), WallTile);
+                                charTiles[j + FullRows * (MaxRoomHeight + 1), LevelSizeX * fromRight + k * stepX + shiftX + i * roomStepX * MaxRoomWidth] = '1';
                             }
                         }
 
@@ -222,7 +217,7 @@ public class LevelGenerator : MonoBehaviour
                 data += charTiles[i, j].ToString();
             }
             // Rows are stored top first, so line 0 of the file is the highest row.
-            saveData[(LevelSizeY) - i - 1] = data;
+            saveData[LevelSizeY - i - 1] = data;
         }
         cameraControl.SetCamera(LevelSizeX, LevelSizeY);
         SaveButton.interactable = true;
