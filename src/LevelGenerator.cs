@@ -53,17 +53,17 @@ public class LevelGenerator : MonoBehaviour
             }
         }
         // Walls the column at x = width, from y = -1 to height, including both corners.
-        for (int i = Convert.ToInt32(LevelSize.x); i < LevelSize.x + 1; i++)
+        for (int i = Convert.ToInt32(LevelSize.x); i < LevelSize.x + SurroundingSize; i++)
         {
-            for (int j = -1; j < LevelSize.y + 1; j++)
+            for (int j = -SurroundingSize; j < LevelSize.y + SurroundingSize; j++)
             {
                 WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
             }
         }
         // Walls the column at x = -1 over the same y range, closing the left side.
-        for (int i = -1; i > -2; i--)
+        for (int i = -1; i > -1 - SurroundingSize; i--)
         {
-            for (int j = -1; j < LevelSize.y + 1; j++)
+            for (int j = -SurroundingSize; j < LevelSize.y + SurroundingSize; j++)
             {
                 WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
             }
@@ -71,11 +71,11 @@ public class LevelGenerator : MonoBehaviour
         // Fills the top row y = height and bottom row y = -1 between the side walls.
         for (int i = 0; i < LevelSize.x; i++)
         {
-            for (int j = Convert.ToInt32(LevelSize.y); j < LevelSize.y + 1; j++)
+            for (int j = Convert.ToInt32(LevelSize.y); j < LevelSize.y + SurroundingSize; j++)
             {
                 WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
             }
-            for (int j = -1; j > -2; j--)
+            for (int j = -1; j > -1 - SurroundingSize; j--)
             {
                 WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
             }
@@ -241,27 +241,27 @@ public class LevelGenerator : MonoBehaviour
                 else if (chars[j] == '1') WallsTiles.SetTile(new Vector3Int(j, lines.Length - i - 1), WallTile);
             }
         }
-        for (int i = Convert.ToInt32(MapSize.x); i < MapSize.x + 1; i++)
+        for (int i = Convert.ToInt32(MapSize.x); i < MapSize.x + SurroundingSize; i++)
         {
-            for (int j = -1; j < MapSize.y + 1; j++)
+            for (int j = -SurroundingSize; j < MapSize.y + SurroundingSize; j++)
             {
                 WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
             }
         }
-        for (int i = -1; i > -2; i--)
+        for (int i = -1; i > -1 - SurroundingSize; i--)
         {
-            for (int j = -1; j < MapSize.y + 1; j++)
+            for (int j = -SurroundingSize; j < MapSize.y + SurroundingSize; j++)
             {
                 WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
             }
         }
         for (int i = 0; i < MapSize.x; i++)
         {
-            for (int j = Convert.ToInt32(MapSize.y); j < MapSize.y + 1; j++)
+            for (int j = Convert.ToInt32(MapSize.y); j < MapSize.y + SurroundingSize; j++)
             {
                 WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
             }
-            for (int j = -1; j > -2; j--)
+            for (int j = -1; j > -1 - SurroundingSize; j--)
             {
                 WallsTiles.SetTile(new Vector3Int(i, j), WallTile);
             }
